@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using strange.extensions.mediation.impl;
-using strange.examples.signals;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using UnityEngine.Purchasing;
 using calrabex.controller;
@@ -34,7 +33,9 @@ namespace calrabex.service
         #region IPurchaseService
         public void Init()
         {
-            dispatcher.Dispatch(Events.UPDATE_VERSION, "pro");
+            InitializePurchasing();
+            dispatcher.AddListener(Events.PURCHASE_SUBSCRIPTION, evt => BuySubscription());
+            dispatcher.AddListener(Events.RESTORE_SUBSCRIPTION, evt => RestoreSubscription());
         }
         #endregion
 

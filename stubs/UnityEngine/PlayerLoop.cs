@@ -44,15 +44,12 @@ namespace UnityEngine
 			MonoBehaviour[] behaviours = GameObject.live.SelectMany(go => go.components).OfType<MonoBehaviour>().ToArray();
 
 			phase = Phase.Early;
-			foreach (MonoBehaviour behaviour in behaviours.Where(b => b.enabledState && !b.started))
+			foreach (MonoBehaviour behaviour in behaviours.Where(b => b.enabledState && !b.started).ToArray())
 			{
 				behaviour.started = true;
 				behaviour.SendMessage("Start");
 			}
-			foreach (MonoBehaviour behaviour in behaviours.Where(b => b.enabledState && b.started))
-			{
-				behaviour.SendMessage("Update");
-			}
+			Send(behaviours, "Update");
 			phase = Phase.Late;
 			RunCoroutines(false);
 			foreach (Invocation invocation in invokes.Where(i => i.frame <= frameCount && i.time <= Time.time).ToArray())
@@ -68,10 +65,7 @@ namespace UnityEngine
 					Debug.LogException(e.InnerException);
 				}
 			}
-			foreach (MonoBehaviour behaviour in behaviours.Where(b => b.enabledState && b.started))
-			{
-				behaviour.SendMessage("LateUpdate");
-			}
+			Send(behaviours, "LateUpdate");
 			phase = Phase.EndOfFrame;
 			RunCoroutines(true);
 
@@ -85,6 +79,18 @@ namespace UnityEngine
 			for (int i = 0; i < count; i++)
 			{
 				Frame();
+			}
+		}
+
+		/// <summary> Sends a message to the behaviours that are started and enabled as it begins. </summary>
+		private static void Send(MonoBehaviour[] behaviours, string message)
+		{
+			foreach (MonoBehaviour behaviour in behaviours.Where(b => b.enabledState && b.started).ToArray())
+			{
+				if (behaviour.enabledState)
+				{
+					behaviour.SendMessage(message);
+				}
 			}
 		}
 

@@ -14,15 +14,16 @@ namespace strange.extensions.context.api
 		CONTEXT_DISPATCHER,
 	}
 
-
-	public enum ContextEvent
-	{
-		START,
-	}
 }
 
 namespace strange.extensions.context.impl
 {
+	public enum ContextEvent
+	{
+		START,
+	}
+
+
 	public class ContextView : MonoBehaviour
 	{
 		public MVCSContext context { get; set; }

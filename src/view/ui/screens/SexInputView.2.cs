@@ -6,10 +6,7 @@ namespace calrabex.view.ui.screens {
     /// <summary>
     /// Sex input view.
     /// </summary>
-    public class SexInputView : BaseUIView {
-        public const string UPDATED_EVENT = "updated_event";
-        public const string ON_CONTINUE_BTN_CLICK_EVENT = "on_continue_btn_click_event";
-
+    public partial class SexInputView : BaseUIView {
         [Header("Texts")]
         [SerializeField] private Text title;
         [SerializeField] private Text inputTitle;
@@ -44,21 +41,7 @@ namespace calrabex.view.ui.screens {
             MarkForLocalization(femaleToggle.GetComponentInChildren<Text>());
         }
 
-        /// <summary>
-        /// The view is shown only in the SEX state and hidden in every other one.
-        /// </summary>
-        public void OnStateChanged(GameStates newStates) {
-            switch (newStates) {
-                case GameStates.SEX:
-                    Show();
-                    break;
-                default:
-                    Hide();
-                    break;
-            }
-        }
-
-        public void UpdateSex(string sex) {
+        private void UpdateToggleState(string sex) {
             // Detach the listener first so setting a toggle from outside does not dispatch the
             // value straight back as if the user had picked it.
             maleToggle.onValueChanged.RemoveListener(OnMaleToggle);

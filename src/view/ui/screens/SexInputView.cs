@@ -4,7 +4,7 @@ namespace calrabex.view.ui.screens {
    * View class for sex input screen
    */
 
-  public class SexInputView : BaseUIView {
+  public partial class SexInputView : BaseUIView {
     public const string UPDATED_EVENT = "updated_event";
     public const string ON_CONTINUE_BTN_CLICK_EVENT = "on_continue_btn_click_event";
 

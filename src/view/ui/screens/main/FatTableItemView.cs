@@ -4,9 +4,9 @@ using UnityEngine;
 namespace calrabex.view.ui.screens.main
 {
     /// <summary>
-    /// WeightTableItem item view for future features and pro-free content
+    /// Table item of the fat share and its range, for future features and pro-free content
     /// </summary>
-    public class FatTableItemView : TableWeightItemView
+    public class FatTableItemView : TableItemView
     {
         /// <summary> Really present fat </summary>
         public virtual float Range

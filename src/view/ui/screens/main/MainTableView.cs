@@ -13,7 +13,7 @@ namespace calrabex.view.ui.screens.main {
     protected string curMsrmSystem;
 
     [SerializeField]
-    protected TableWeightItemView bmi;
+    protected TableItemView bmi;
     [SerializeField]
     protected FatTableItemView fat;
     [SerializeField]

@@ -6,7 +6,7 @@ namespace calrabex.view.ui.screens.main {
   /// One table row. The texts written in the editor are read once in Init as translation keys, then
   /// replaced by localized text.
   /// </summary>
-  public abstract class TableItemView : MonoBehaviour{
+  public class TableItemView : MonoBehaviour{
     [Header("Text")]
     [SerializeField]
     protected Text labelTF;
@@ -84,7 +84,12 @@ namespace calrabex.view.ui.screens.main {
       return string.Format(msrmTransFormat, ValueToString(value));
     }
 
-    protected abstract string ValueToString(float value);
+    /// <summary>
+    /// Values without a unit (BMI, fat share) print the same in every system.
+    /// </summary>
+    protected virtual string ValueToString(float value) {
+      return helper.MeasurementExtension.ToLocaleString(value, format);
+    }
 
   }
 }

@@ -1,0 +1,88 @@
+namespace calrabex.controller
+{
+    /// <summary>
+    /// Events dispatched on the context dispatcher.
+    /// </summary>
+    public enum Events
+    {
+        STATE_UPDATED,
+
+        START,
+        START_EDIT,
+        BACK_INPUT,
+        CONTINUE_INPUT,
+        SAVE_STATE,
+
+        SHOW_HELP,
+        SHOW_MENU,
+        SHOW_ABOUT,
+        SHOW_UPGRADE,
+        UPDATE_SCROLL_ABOUT_POSITION,
+
+        UPDATE_LOCAL,
+        UPDATE_LOCAL_BY_USER,
+        LOCAL_UPDATED,
+        UPDATE_TRANSLATIONS,
+
+        UPDATE_MEASUREMENT_SYSTEM,
+        MEASUREMENT_SYSTEM_UPDATED,
+
+        UPDATE_VERSION,
+        VERSION_UPDATED,
+        PRICE_UPDATED,
+        PURCHASE_SUBSCRIPTION,
+        RESTORE_SUBSCRIPTION,
+        SUBSCRIPTION_PURCHASED,
+        SUBSCRIPTION_PURCHASE_FAIL,
+        SUBSCRIPTION_RESTORED,
+        SUBSCRIPTION_RESTORE_FAIL,
+
+        UPDATE_SEX,
+        SEX_UPDATED,
+
+        UPDATE_HEIGHT,
+        UPDATE_HEIGHT_THRESHOLD,
+        HEIGHT_UPDATED,
+        HEIGHT_THRESHOLD_UPDATED,
+
+        UPDATE_WEIGHT,
+        UPDATE_WEIGHT_THRESHOLD,
+        WEIGHT_UPDATED,
+        WEIGHT_THRESHOLD_UPDATED,
+
+        UPDATE_WAIST,
+        UPDATE_WAIST_THRESHOLD,
+        WAIST_UPDATED,
+        WAIST_THRESHOLD_UPDATED,
+
+        UPDATE_NECK,
+        UPDATE_NECK_THRESHOLD,
+        NECK_UPDATED,
+        NECK_THRESHOLD_UPDATED,
+
+        UPDATE_HIP,
+        UPDATE_HIP_THRESHOLD,
+        HIP_UPDATED,
+        HIP_THRESHOLD_UPDATED,
+
+        UPDATE_BMI,
+        BMI_UPDATED,
+
+        UPDATE_FAT,
+        FAT_UPDATED,
+        FAT_RANGE_UPDATED,
+        FAT_THRESHOLD_UPDATED,
+
+        UPDATED_FAT_POSSIBLE,
+        POSSIBLE_BMI_UPDATED,
+        POSSIBLE_FAT_UPDATED,
+        POSSIBLE_WEIGHT_UPDATED,
+        POSSIBLE_WAIST_UPDATED,
+        POSSIBLE_NECK_UPDATED,
+        POSSIBLE_HIP_UPDATED,
+
+        TOGGLE_WIREFRAME,
+        TOGGLE_SPLIT,
+        RENDER_AREA_UPDATED
+    }
+}

@@ -1,0 +1,10 @@
+namespace calrabex.service
+{
+    /// <summary>
+    /// In-app purchase of the subscription.
+    /// </summary>
+    public interface IPurchaseService
+    {
+        void Init();
+    }
+}

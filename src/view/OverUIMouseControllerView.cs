@@ -1,0 +1,6 @@
+namespace calrabex.view
+{
+	public class OverUIMouseControllerView : BaseView
+	{
+	}
+}

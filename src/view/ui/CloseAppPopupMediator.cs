@@ -1,0 +1,10 @@
+using strange.extensions.mediation.impl;
+
+namespace calrabex.view.ui
+{
+	public class CloseAppPopupMediator : EventMediator
+	{
+		[Inject]
+		public CloseAppPopupView View { get; set; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace calrabex.view.ui
+{
+	public class TitleView : BaseView
+	{
+	}
+}
