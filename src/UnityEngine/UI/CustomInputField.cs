@@ -23,6 +23,11 @@ namespace UnityEngine.UI
         private bool m_IsFocused;
 
         /// <summary>
+        /// Only one field holds the focus, as the event system selects one object at a time.
+        /// </summary>
+        private static CustomInputField s_FocusedField;
+
+        /// <summary>
         /// Setting the text clamps the caret and the selection to its new length.
         /// </summary>
         public string text
@@ -81,14 +86,18 @@ namespace UnityEngine.UI
         }
 
         /// <summary>
-        /// Focuses the field and selects all its text; a field that is not interactable stays
-        /// unfocused.
+        /// Focuses the field, taking the focus from any other, and selects all its text; a field
+        /// that is not interactable stays unfocused.
         /// </summary>
         public void ActivateInputField()
         {
             if (!interactable)
                 return;
 
+            if (s_FocusedField != null && s_FocusedField != this)
+                s_FocusedField.DeactivateInputField();
+
+            s_FocusedField = this;
             m_IsFocused = true;
             selectionAnchorPosition = 0;
             selectionFocusPosition = m_Text.Length;
@@ -96,6 +105,9 @@ namespace UnityEngine.UI
 
         public void DeactivateInputField()
         {
+            if (s_FocusedField == this)
+                s_FocusedField = null;
+
             m_IsFocused = false;
         }
 
