@@ -38,7 +38,6 @@ namespace example
 				SceneLoader.Add(child, view);
 			}
 			root.SetActive(true);
-			PlayerLoop.Frames(Player.FramesPerAction);
 			return root;
 		}
 	}

@@ -14,9 +14,13 @@ namespace UnityEngine
 		/// <summary> Frames run after each action. </summary>
 		public const int FramesPerAction = 30;
 
-		/// <summary> Runs every line of the input as an action; the end of the input ends the run. </summary>
+		/// <summary>
+		/// Runs the first frames, then every line of the input as an action; the end of the input
+		/// ends the run.
+		/// </summary>
 		public static void Run(GameObject root, TextReader input)
 		{
+			PlayerLoop.Frames(FramesPerAction);
 			string line;
 			while ((line = input.ReadLine()) != null)
 			{
