@@ -196,13 +196,6 @@ namespace UnityEngine
 			set { SetParent(value); }
 		}
 
-		public int childCount => children.Count;
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
-		}
-
 		public void SetParent(Transform newParent)
 		{
 			parentTransform?.children.Remove(this);

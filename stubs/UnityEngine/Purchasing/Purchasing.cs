@@ -20,8 +20,6 @@ namespace UnityEngine.Purchasing
 
 	public enum ProductType
 	{
-		Consumable,
-		NonConsumable,
 		Subscription,
 	}
 
@@ -29,28 +27,18 @@ namespace UnityEngine.Purchasing
 	public enum PurchaseProcessingResult
 	{
 		Complete,
-		Pending,
 	}
 
 
 	public enum PurchaseFailureReason
 	{
-		PurchasingUnavailable,
-		ExistingPurchasePending,
-		ProductUnavailable,
-		SignatureInvalid,
-		UserCancelled,
 		PaymentDeclined,
-		DuplicateTransaction,
-		Unknown,
 	}
 
 
 	public enum InitializationFailureReason
 	{
 		PurchasingUnavailable,
-		NoProductsAvailable,
-		AppNotKnown,
 	}
 
 
@@ -118,7 +106,7 @@ namespace UnityEngine.Purchasing
 
 		public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
 		{
-			products.Add(new Product(new ProductDefinition(id, storeIDs.For(GooglePlay.Name) ?? id, type)));
+			products.Add(new Product(new ProductDefinition(id, storeIDs.For(GooglePlay.Name) ?? id)));
 			return this;
 		}
 	}
@@ -128,13 +116,11 @@ namespace UnityEngine.Purchasing
 	{
 		public string id { get; }
 		public string storeSpecificId { get; }
-		public ProductType type { get; }
 
-		public ProductDefinition(string id, string storeSpecificId, ProductType type)
+		public ProductDefinition(string id, string storeSpecificId)
 		{
 			this.id = id;
 			this.storeSpecificId = storeSpecificId;
-			this.type = type;
 		}
 	}
 
