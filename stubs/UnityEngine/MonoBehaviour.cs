@@ -41,7 +41,7 @@ namespace UnityEngine
 
 		internal void UpdateActivation()
 		{
-			bool active = gameObject.activeInHierarchy && !destroyed;
+			bool active = gameObject.activeInHierarchy;
 			if (active && !enabledState)
 			{
 				if (!awoken)
@@ -87,19 +87,16 @@ namespace UnityEngine
 
 		private static MethodInfo FindMessage(Type type, string methodName)
 		{
-			lock (messages)
+			if (!messages.TryGetValue((type, methodName), out MethodInfo method))
 			{
-				if (!messages.TryGetValue((type, methodName), out MethodInfo method))
+				const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+				for (Type current = type; method == null && current != typeof(Component); current = current.BaseType)
 				{
-					const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-					for (Type current = type; method == null && current != null && current != typeof(Component); current = current.BaseType)
-					{
-						method = current.GetMethod(methodName, flags, null, Type.EmptyTypes, null);
-					}
-					messages[(type, methodName)] = method;
+					method = current.GetMethod(methodName, flags, null, Type.EmptyTypes, null);
 				}
-				return method;
+				messages[(type, methodName)] = method;
 			}
+			return method;
 		}
 	}
 

@@ -21,22 +21,9 @@ namespace UnityEngine
 			return !ReferenceEquals(exists, null) && !exists.destroyed;
 		}
 
+		/// <summary> The app destroys only textures, which hold nothing else here. </summary>
 		public static void Destroy(Object obj)
 		{
-			if (!obj)
-			{
-				return;
-			}
-			if (obj is GameObject go)
-			{
-				go.SetActive(false);
-				go.transform.SetParent(null);
-				GameObject.live.Remove(go);
-			}
-			else if (obj is Component component)
-			{
-				component.gameObject.components.Remove(component);
-			}
 			obj.destroyed = true;
 		}
 

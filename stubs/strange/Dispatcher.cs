@@ -35,7 +35,6 @@ namespace strange.extensions.dispatcher.eventdispatcher.api
 	public interface IEventDispatcher : IDispatcher
 	{
 		void AddListener(object eventType, EventCallback callback);
-		void RemoveListener(object eventType, EventCallback callback);
 	}
 }
 
@@ -86,14 +85,6 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
 				listeners[eventType] = callbacks = new List<EventCallback>();
 			}
 			callbacks.Add(callback);
-		}
-
-		public void RemoveListener(object eventType, EventCallback callback)
-		{
-			if (listeners.TryGetValue(eventType, out List<EventCallback> callbacks))
-			{
-				callbacks.Remove(callback);
-			}
 		}
 	}
 }
