@@ -32,6 +32,7 @@ namespace tests
 			Assert.Equal(waist, Number(Table + "waist/valueTF"));
 			Assert.Equal(statistics.GetNeckThresold("m", 178f, weight, waist).Default, Number(Table + "neck/valueTF"));
 			Assert.Equal(statistics.GetHipThresold("m", 178f, weight, waist).Default, Number(Table + "hip/valueTF"));
+			Assert.Equal((int)(10 * Screen.dpi / 160f), UnityEngine.EventSystems.EventSystem.current.pixelDragThreshold);
 		}
 
 		[Fact]
@@ -149,6 +150,22 @@ namespace tests
 
 			Do("click MainScreenView/editBtn");
 			Assert.True(Shown("SexInputView"));
+		}
+
+		[Fact]
+		public void TheModelAreaShowsOnTheMainScreenWithTheChosenSexAndSplits()
+		{
+			Start();
+			Do("click StartScreenView/startBtn", "click SexInputView/maleToggle");
+			Assert.False(Shown("ModelsRenderView"));
+			Assert.True(Player.Find(root, "HumanView/female").activeSelf);
+			Assert.False(Player.Find(root, "HumanView/male").activeSelf);
+
+			Do("click SexInputView/continueBtn", "click HeightInputView/continueBtn", "click WeightInputView/continueBtn");
+			Assert.True(Shown("ModelsRenderView/singleArea"));
+			Do("click MainScreenView/splitBtn");
+			Assert.False(Shown("ModelsRenderView/singleArea"));
+			Assert.True(Shown("ModelsRenderView/splitArea"));
 		}
 
 		[Fact]

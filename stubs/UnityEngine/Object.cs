@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's UnityEngine.Object, GameObject and Component: a live object
-// tree with Unity's activation rules. Nothing renders; see DESIGN.md for the rules kept here.
+// tree with Unity's activation rules. Nothing renders.
 using System;
 using System.Collections.Generic;
 

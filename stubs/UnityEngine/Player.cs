@@ -1,4 +1,4 @@
-// Stand-in for the Unity player's input: typed actions, one a line (DESIGN.md), each followed by
+// Stand-in for the Unity player's input: typed actions, one a line (README.md), each followed by
 // frames of the stand-in player loop.
 using System;
 using System.Globalization;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity editor's scene: fills a component's references the way a saved scene
-// would, with new child objects (DESIGN.md). No scene file exists; texts start as their keys.
+// would, with new child objects (README.md). No scene file exists; texts start as their keys.
 using System;
 using System.Reflection;
 using TMPro;
