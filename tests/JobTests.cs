@@ -131,12 +131,18 @@ namespace tests
 		{
 			Start();
 			Wizard("185", "90");
+			Transform panel = Player.Find(root, "MainScreenView/inputArea").transform;
+			float closed = panel.localPosition.y;
+			Do("call MainScreenView OnPointerClick");
+			Assert.Equal(closed, panel.localPosition.y);
 
 			Do("call MainScreenView OnTableToggleBtnClick");
 			Type("click MainScreenView/numInput/metricStepper/InputField", "5");
 			Do("call MainScreenView OnPointerClick");
 			Assert.Equal("85 kg", Text("MainScreenView/splitTable/weight/valuePosTF"));
 			Assert.Equal(85f / (1.85f * 1.85f), Number("MainScreenView/splitTable/bmi/valuePosTF"), 4);
+			Do("call MainScreenView OnTableToggleBtnClick");
+			Assert.Equal(closed, panel.localPosition.y);
 
 			Do("click MainScreenView/splitBtn");
 			Assert.True(Shown("MainScreenView/splitTable"));

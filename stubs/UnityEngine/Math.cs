@@ -131,6 +131,7 @@ namespace UnityEngine
 		public static float Log10(float f) => MathF.Log10(f);
 		public static float Round(float f) => MathF.Round(f, MidpointRounding.ToEven);
 		public static float Floor(float f) => MathF.Floor(f);
+		public static float Ceil(float f) => MathF.Ceiling(f);
 		public static int RoundToInt(float f) => (int)MathF.Round(f, MidpointRounding.ToEven);
 		public static float Clamp(float value, float min, float max) => value < min ? min : (value > max ? max : value);
 		public static float Clamp01(float value) => Clamp(value, 0f, 1f);

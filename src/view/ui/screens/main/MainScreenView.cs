@@ -265,8 +265,8 @@ namespace calrabex.view.ui.screens.main {
     }
 
     /// <summary>
-    /// A tap outside both the input cell and the numpad cancels editing and lowers the panel back
-    /// to the table stop.
+    /// A tap outside both the input cell and the numpad cancels editing and, when the panel is
+    /// open, lowers it back to the table stop.
     /// </summary>
     public void OnPointerClick() {
       Vector3 tInputPos = numInput.RectTransform.InverseTransformPoint(Input.mousePosition);
@@ -276,7 +276,7 @@ namespace calrabex.view.ui.screens.main {
       bool tNumpad = numpad.RectTransform.rect.Contains(tNumpadPos);
       if (tNumpad) return;
       numInput.CancelInput();
-      HideAnimNumpad();
+      if (isTableOpened) HideAnimNumpad();
     }
 
 
@@ -398,15 +398,15 @@ namespace calrabex.view.ui.screens.main {
     } 
     /// <summary>
     /// Eases a fixed fraction of the remaining distance per frame. For example, at 60 fps 15/60 =
-    /// 0.25 of the gap is covered each frame. Rounding to whole units lets the 0.1 check in
-    /// IsAnimationValid end the motion.
+    /// 0.25 of the gap is covered each frame. Rounding to whole units, y towards the target so
+    /// every step moves, lets the 0.1 check in IsAnimationValid end the motion.
     /// </summary>
     private void Animate() {
       Vector3 curPos = inputArea.localPosition;
       Vector3 tEndPos = curPos;
       tEndPos.y = endInputY;
       Vector3 nextPos = Vector3.Lerp(curPos, tEndPos, Time.deltaTime * 15);
-      nextPos = new Vector3(Mathf.Round(nextPos.x), Mathf.Round(nextPos.y), Mathf.Round(nextPos.z));
+      nextPos = new Vector3(Mathf.Round(nextPos.x), endInputY > curPos.y ? Mathf.Ceil(nextPos.y) : Mathf.Floor(nextPos.y), Mathf.Round(nextPos.z));
       inputArea.localPosition = nextPos;
     }
 
