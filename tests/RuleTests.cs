@@ -111,7 +111,7 @@ namespace tests
 			Assert.Equal(81.5f / (1.8f * 1.8f), (float)seen[Events.POSSIBLE_BMI_UPDATED], 3);
 			Assert.Equal(8f, (float)seen[Events.POSSIBLE_FAT_UPDATED]);
 			float fat = 6.5f / 81.5f * 100f;
-			Assert.Equal(((fat + 8.2f) * 100f + 4464f) / 74.11f, (float)seen[Events.POSSIBLE_WAIST_UPDATED], 3);
+			Assert.Equal(((fat + 8.2f) * 81.5f + 4464f) / 74.11f, (float)seen[Events.POSSIBLE_WAIST_UPDATED], 3);
 		}
 
 		[Fact]
@@ -128,7 +128,9 @@ namespace tests
 			Assert.Equal((GameStates.SEX, GameStates.START), (states.CurState, states.PrevState));
 			Assert.Equal(GameStates.SEX, seen[Events.STATE_UPDATED]);
 			states.Back();
-			Assert.Equal((GameStates.START, GameStates.CLOSE), (states.CurState, states.PrevState));
+			Assert.Equal((GameStates.START, GameStates.INIT), (states.CurState, states.PrevState));
+			states.Back();
+			Assert.Equal((GameStates.INIT, GameStates.CLOSE), (states.CurState, states.PrevState));
 		}
 
 		[Fact]

@@ -57,7 +57,7 @@ namespace calrabex.model
 			history.RemoveAt( history.Count - 1 );
 
 			// set prev state
-			PrevState = history.Count <= 2 ? GameStates.CLOSE : history[history.Count - 2];
+			PrevState = history.Count < 2 ? GameStates.CLOSE : history[history.Count - 2];
 
 			// set last state
 			CurState = history[history.Count - 1];

@@ -46,16 +46,15 @@ namespace calrabex.controller.userData
             float possibleWaist;
             if (sex == "m")
             {
-                // Solves the Siri formula from UpdateFatCommand for waist, using the current
-                // weight rather than the new one.
-                possibleWaist = ((possibleHealthFat + 8.2f) * maxWeight + 4464f) / 74.11f;
+                // Solves the Siri formula from UpdateFatCommand for waist at the new weight.
+                possibleWaist = ((possibleHealthFat + 8.2f) * minWeight + 4464f) / 74.11f;
                 // A value within 0.175 of the target snaps to it, which hides the overshoot of the
                 // 0.1 kg steps.
                 possibleHealthFat = Mathf.Abs(possibleHealthFat - 8f) < 0.175f ? 8f : possibleHealthFat;
             }
             else
             {
-                possibleWaist = ((possibleHealthFat + 8.2f) * maxWeight + 3482f) / 74.11f;
+                possibleWaist = ((possibleHealthFat + 8.2f) * minWeight + 3482f) / 74.11f;
                 possibleHealthFat = Mathf.Abs(possibleHealthFat - 16f) < 0.175f ? 16f : possibleHealthFat;
             }
 
