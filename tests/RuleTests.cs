@@ -9,6 +9,7 @@ using calrabex.controller.userData;
 using calrabex.helper;
 using calrabex.model;
 using calrabex.service;
+using calrabex.view.ui;
 using calrabex.view.ui.screens.main;
 using calrabex.vo;
 using strange.extensions.dispatcher.eventdispatcher.impl;
@@ -169,8 +170,15 @@ namespace tests
 			Assert.Equal("80,5", Text("WeightInputView/numInput/metricStepper/InputField"));
 			Do("click WeightInputView/numInput/metricStepper/InputField/removeBtn");
 			Assert.Equal("80,", Text("WeightInputView/numInput/metricStepper/InputField"));
+			var field = Player.Find(root, "WeightInputView/numInput/metricStepper/InputField").GetComponent<InputFieldWithoutKeyboard>();
+			(field.selectionAnchorPosition, field.selectionFocusPosition) = (0, 2);
+			Do("wait 0.1", "call WeightInputView/numpad OnKeyClick 7", "call WeightInputView/numpad OnKeyClick 5");
+			Assert.Equal("75,", field.text);
+			(field.selectionAnchorPosition, field.selectionFocusPosition) = (0, 1);
+			Do("wait 0.1", "click WeightInputView/numInput/metricStepper/InputField/removeBtn", "call WeightInputView/numpad OnKeyClick 8");
+			Assert.Equal("85,", field.text);
 			Do("call WeightInputView OnPointerClick");
-			Assert.Equal("80", Text("WeightInputView/numInput/metricStepper/InputField"));
+			Assert.Equal("85", Text("WeightInputView/numInput/metricStepper/InputField"));
 
 			Do("key Escape", "click MenuView/menuBtn", "click MenuView/msrmBtn/button", "click MenuView/mrsmSubmenu/imperialBtn/button",
 				"click MenuView/backBtn", "click MenuView/crossBtn");
@@ -180,6 +188,9 @@ namespace tests
 			Do("call HeightInputView OnPointerClick");
 			Assert.Equal(185.42f, MeasurementExtension.LengthToMetricSystem(6f, 1f), 2);
 			Assert.Equal("6'01", Text("MainScreenView/mainTable/height/valueTF"));
+			Type("click HeightInputView/numInput/imperialStepper/inputField_inch", string.Empty);
+			Do("click HeightInputView/numInput/imperialStepper/inputField_inch/removeBtn", "call HeightInputView OnPointerClick");
+			Assert.Equal("6'00", Text("MainScreenView/mainTable/height/valueTF"));
 		}
 
 		[Fact]

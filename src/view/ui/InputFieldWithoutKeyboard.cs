@@ -71,12 +71,8 @@ namespace calrabex.view.ui
 				RemoveSelected();
 				text = text.Insert(beginSelection, value);
 
-				// Typing into a fully selected field leaves text equal to the value; the caret is
-				// then moved past it.
-				if (text == value)
-				{
-					caretPosition++;
-				}
+				// The caret is moved past the typed value, which ends the selection.
+				caretPosition = beginSelection + value.Length;
 				
 				return;
 			}
@@ -119,6 +115,7 @@ namespace calrabex.view.ui
 			}
 
 			text = text.Remove(beginSelection, endSelection - beginSelection);
+			caretPosition = beginSelection;
 		}
 
 		public void Clear()

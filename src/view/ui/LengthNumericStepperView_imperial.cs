@@ -68,10 +68,9 @@ namespace calrabex.view.ui
 
 	    protected override void FromTextToRawValue()
 	    {
-		    // float.Parse throws on empty or non-numeric text; no catch here, unlike the base
-		    // view.
-		    float footValue = float.Parse(InputField.text);
-		    float inchValue = float.Parse(inputField_inch.text);
+		    // An empty field, e.g. inches not yet entered, counts as zero.
+		    float.TryParse(InputField.text, out float footValue);
+		    float.TryParse(inputField_inch.text, out float inchValue);
 		    
 		    RawValue = MeasurementExtension.LengthToMetricSystem(footValue, inchValue);
 	    }
