@@ -17,8 +17,7 @@ namespace calrabex.view.ui
 			// listeners are attached.
 			base.OnRegister();
 			
-			// This event name is a literal string and must match what ModelsRenderView dispatches.
-			View.dispatcher.AddListener("on_render_area_updated_event", OnRenderAreaUpdated);
+			View.dispatcher.AddListener(ModelsRenderView.ON_RENDER_AREA_UPDATED_EVENT, OnRenderAreaUpdated);
 
 			dispatcher.AddListener(controller.Events.STATE_UPDATED, OnStateChanged);
 

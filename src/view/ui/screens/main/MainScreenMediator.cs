@@ -14,13 +14,11 @@ namespace calrabex.view.ui.screens.main
             base.OnRegister();
 
             // view to mediator
-            View.dispatcher.AddListener("on_edit_btn_click_event", OnEditBtnClick);
-            // These names must match the constants the view dispatches; a mismatched string fails
-            // silently.
-            View.dispatcher.AddListener("on_upgrade_btn_click_event", OnUpgradeBtnClick);
-            View.dispatcher.AddListener("on_toggle_wireframe_event", OnToggleWireframe);
-            View.dispatcher.AddListener("on_toggle_split_event", OnToggleSplit);
-            View.dispatcher.AddListener("on_pos_fat_changed_event", OnPosFatChanged);
+            View.dispatcher.AddListener(MainScreenView.ON_EDIT_BTN_CLICK_EVENT, OnEditBtnClick);
+            View.dispatcher.AddListener(MainScreenView.ON_UPGRADE_BTN_CLICK_EVENT, OnUpgradeBtnClick);
+            View.dispatcher.AddListener(MainScreenView.ON_TOGGLE_WIREFRAME_EVENT, OnToggleWireframe);
+            View.dispatcher.AddListener(MainScreenView.ON_TOGGLE_SPLIT_EVENT, OnToggleSplit);
+            View.dispatcher.AddListener(MainScreenView.ON_POS_FAT_CHANGED_EVENT, OnPosFatChanged);
 
             // model to view
             dispatcher.AddListener(Events.UPDATE_TRANSLATIONS, OnUpdateTranslations);
