@@ -298,10 +298,10 @@ namespace calrabex.view.ui.screens.main {
     /// </summary>
     protected override void Start() {
       base.Start();
-      RectTransform tCloseTableBtnRect = tableToggleBtn.transform as RectTransform;
+      RectTransform tTableToggleBtnRect = tableToggleBtn.transform as RectTransform;
       // Closed stop: the panel is pushed down by its own height but leaves the toggle button's
       // height showing.
-      startInputY = Mathf.Round(inputArea.localPosition.y - inputArea.sizeDelta.y + tCloseTableBtnRect.sizeDelta.y);
+      startInputY = Mathf.Round(inputArea.localPosition.y - inputArea.sizeDelta.y + tTableToggleBtnRect.sizeDelta.y);
       splitTableAnimY = Mathf.Round(inputArea.localPosition.y - numInput.RectTransform.sizeDelta.y / 2 + 10 - numpad.RectTransform.sizeDelta.y);
       mainTableAnimY = Mathf.Round(inputArea.localPosition.y - numInput.RectTransform.sizeDelta.y - numpad.RectTransform.sizeDelta.y);
       numpadAnimY = Mathf.Round(inputArea.localPosition.y);
@@ -417,7 +417,7 @@ namespace calrabex.view.ui.screens.main {
     private void ToggleMenuVisibility() {
       bool tVisible = !buttonContainer.gameObject.activeSelf;
       SetMenuVisibility(tVisible);
-      if ( tVisible ) StartCoroutine(ResetSplitState());
+      if ( tVisible ) StartCoroutine(HideMenuAfterDelay());
       else StopAllCoroutines();
     }
 
@@ -472,7 +472,7 @@ namespace calrabex.view.ui.screens.main {
       ToggleMenuVisibility();
     }
 
-    private IEnumerator ResetSplitState() {
+    private IEnumerator HideMenuAfterDelay() {
       yield return new WaitForSeconds(5);
       SetMenuVisibility(false);
     }
@@ -574,7 +574,7 @@ namespace calrabex.view.ui.screens.main {
       }
     }
 
-    public void OnСloseTableBtnClick()
+    public void OnCloseTableBtnClick()
     {
       numInput.CancelInput();
       HideAnimNumpad();
