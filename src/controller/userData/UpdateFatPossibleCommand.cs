@@ -27,19 +27,19 @@ namespace calrabex.controller.userData
         public override void Execute()
         {
             // The payload is kilograms of fat to lose and must be a float.
-            float minFat = (float)evt.data;
+            float fatToLose = (float)evt.data;
             string sex = UserDataModel.Sex;
             float height = UserDataModel.Height;
             float maxWeight = UserDataModel.Weight;
             float maxFat = UserDataModel.Fat;
 
-            float minWeight = maxWeight - minFat;
-            float minLeanMass = maxFat * maxWeight / 100f;
-            float maxLeanMass = minLeanMass - minFat;
+            float minWeight = maxWeight - fatToLose;
+            float maxFatMass = maxFat * maxWeight / 100f;
+            float minFatMass = maxFatMass - fatToLose;
 
             // Fat mass left divided by the new weight. For example, 100 kg at 25% losing 18.5 kg
             // gives 6.5 / 81.5 ≈ 8%.
-            float possibleHealthFat = maxLeanMass / minWeight * 100f;
+            float possibleHealthFat = minFatMass / minWeight * 100f;
 
             float possibleBMI = minWeight / Mathf.Pow(height / 100f, 2f);
 
