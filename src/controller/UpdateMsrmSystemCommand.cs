@@ -16,8 +16,6 @@ namespace calrabex.controller
             Debug.Log("UpdateMsrmSystemCommand::Execute");
             base.Execute();
 
-            string msrtSystem = evt.data.ToString();
-
             // An unchanged value returns early, so nothing is saved and no event is sent.
             if (AppModel.MsrtSystem == data)
             {

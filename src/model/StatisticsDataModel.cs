@@ -170,14 +170,11 @@ namespace calrabex.model
 		/// </summary>
 		private IEnumerable<StatisticData> FilterByHeight( IEnumerable<StatisticData> data, float height )
 		{
-			IEnumerable<StatisticData> result;
-			result = data.Where( d =>
+			return data.Where( d =>
 			{
 				float min = height - 5, max = height + 5;
 				return d.heightcm > min && d.heightcm < max;
 			} );
-
-			return result;
 		}
 
 
@@ -187,14 +184,11 @@ namespace calrabex.model
 			// window is 5 kg either way.
 			weight *= 10;
 
-			IEnumerable<StatisticData> result;
-			result = data.Where( d =>
+			return data.Where( d =>
 			{
 				float min = weight - 50, max = weight + 50;
 				return d.weightkg >= min && d.weightkg <= max;
 			} );
-
-			return result;
 		}
 
 
@@ -203,14 +197,11 @@ namespace calrabex.model
 			// Waist is stored in tenths; a window of 100 tenths is 10 either side.
 			waist *= 10;
 
-			IEnumerable<StatisticData> result;
-			result = data.Where( d =>
+			return data.Where( d =>
 			{
 				float min = waist - 100, max = waist + 100;
 				return d.waistcircumference >= min && d.waistcircumference <= max;
 			} );
-
-			return result;
 		}
 	}
 }

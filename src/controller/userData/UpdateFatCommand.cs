@@ -90,30 +90,20 @@ namespace calrabex.controller.userData
         {
             if (sex == "m")
             {
-                float min = 0f;
-                float max = GetFatWeightBy(8f, fat);
-
-                float def = 0f;
-
                 threshold = new ThresholdVO
                 {
-                    Min = min,
-                    Max = max,
-                    Default = def
+                    Min = 0f,
+                    Max = GetFatWeightBy(8f, fat),
+                    Default = 0f
                 };
             }
             else
             {
-                float min = 0f;
-                float max = GetFatWeightBy(16f, fat);
-
-                float def = 0f;
-
                 threshold = new ThresholdVO
                 {
-                    Min = min,
-                    Max = max,
-                    Default = def
+                    Min = 0f,
+                    Max = GetFatWeightBy(16f, fat),
+                    Default = 0f
                 };
             }
         }
@@ -141,8 +131,7 @@ namespace calrabex.controller.userData
 
                 weightScore += delta;
             }
-            float sum = curFat - newWeightFat;
-            return sum;
+            return curFat - newWeightFat;
         }
     }
 }

@@ -107,9 +107,7 @@ namespace calrabex.view.ui.screens
         /// <param name="newValue"></param>
         public virtual void UpdateThreshold(ThresholdVO newValue)
         {
-            float newMinThreshold = newValue.Min;
-            float newMaxThreshold = newValue.Max;
-            SetInputValues(newMinThreshold, newMaxThreshold, null);
+            SetInputValues(newValue.Min, newValue.Max, null);
         }
 
         /// <summary>

@@ -10,8 +10,7 @@ namespace calrabex.view.ui.screens.main {
       if (MsrmSystem == "imperial") {
         float feet = value.LengthToFoot();
         float inch = value.LengthToInch(100f);
-        string lengthStr = feet + "'" + (inch > 9 ? inch.ToString() : "0" + inch);
-        return lengthStr;
+        return feet + "'" + (inch > 9 ? inch.ToString() : "0" + inch);
       }
       return value.ToLocaleString(format);
     }
